@@ -151,7 +151,8 @@ public class Transform : Component
 
 public class Behaviour : Component
 {
-    public bool isActiveAndEnabled => gameObject.activeInHierarchy;
+    public bool enabled = true;
+    public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
 }
 
 public class MonoBehaviour : Behaviour { }
