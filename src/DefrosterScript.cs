@@ -63,8 +63,8 @@ public class DefrosterScript : MonoBehaviour
                         ingredients[i] = 0;
                     }
                     // Spawns two units back on z so the dish lands outside this trigger.
-                    GameObject g2 = Instantiate(foods[3], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
-                    g2.GetComponent<Locomotion>().guide = guide;
+                    GameObject dish = Instantiate(foods[3], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
+                    dish.GetComponent<Locomotion>().guide = guide;
                     isReady = false;
                 }
             }

@@ -60,8 +60,8 @@ public class OvenScript : MonoBehaviour
                         ingredients[i] = 0;
                     }
                     // Offset two units on z keeps the dish out of this trigger.
-                    GameObject g2 = Instantiate(foods[5], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
-                    g2.GetComponent<Locomotion>().guide = guide;
+                    GameObject dish = Instantiate(foods[5], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
+                    dish.GetComponent<Locomotion>().guide = guide;
                     isReady = false;
                 }
             }

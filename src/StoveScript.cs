@@ -67,8 +67,8 @@ public class StoveScript : MonoBehaviour
                         ingredients[i] = 0;
                     }
                     // Spawned two units back on z, outside the trigger.
-                    GameObject g2 = Instantiate(foods[4], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
-                    g2.GetComponent<Locomotion>().guide = guide;
+                    GameObject dish = Instantiate(foods[4], new Vector3(transform.position.x, transform.position.y, transform.position.z - 2.0f), transform.rotation);
+                    dish.GetComponent<Locomotion>().guide = guide;
                     isReady = false;
                 }
             }
