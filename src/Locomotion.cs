@@ -18,8 +18,8 @@ public class Locomotion : MonoBehaviour
     {
         body.useGravity = false;
         body.isKinematic = true;
-        this.transform.position = guide.position;
-        this.transform.parent = guide;
+        transform.position = guide.position;
+        transform.parent = guide;
     }
 
     /// <summary>

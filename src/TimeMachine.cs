@@ -6,7 +6,7 @@ public class TimeMachine : MonoBehaviour
     void OnMouseDown()
     {
         // Toggles the prompt canvas on each click.
-        if (prompt.isActiveAndEnabled == true)
+        if (prompt.isActiveAndEnabled)
         {
             prompt.gameObject.SetActive(false);
         }
