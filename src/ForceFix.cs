@@ -7,6 +7,6 @@ public class ForceFix : MonoBehaviour
 {
     void Update()
     {
-        GetComponent<Rigidbody>().AddForce(new Vector3(0f, 0f, 0f));
+        GetComponent<Rigidbody>().AddForce(Vector3.zero);
     }
 }
